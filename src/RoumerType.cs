@@ -1,0 +1,8 @@
+public enum RoumerType
+{
+	Idle,
+	Walker,
+	Hostage,
+	Runner,
+	Alert_police
+}
