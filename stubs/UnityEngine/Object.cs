@@ -50,7 +50,12 @@ namespace UnityEngine
 
 		public static T FindObjectOfType<T>() where T : class
 		{
-			return GameObject.objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
+			return FindObjectsOfType<T>().FirstOrDefault();
+		}
+
+		public static T[] FindObjectsOfType<T>() where T : class
+		{
+			return GameObject.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
 		}
 	}
 
@@ -298,6 +303,9 @@ namespace UnityEngine
 				if (value != null) value.children.Add(this);
 			}
 		}
+
+		public int childCount { get { return children.Count; } }
+		public Transform GetChild(int index) { return children[index]; }
 
 		public void Rotate(float xAngle, float yAngle, float zAngle) { localEulerAngles += new Vector3(xAngle, yAngle, zAngle); }
 
