@@ -121,8 +121,12 @@ public class MainMenu_Controller : MonoBehaviour
 	void Update()
 	{
 
-		// The loading bar's fill drives the scene change: once it passes 0.8 the gameplay scene
-		// loads. This check runs every frame, so it repeats until the load takes over.
+		// While the loading bar shows, its fill rises to full in about 2 s; once it passes 0.8 the
+		// gameplay scene loads. This check runs every frame, so it repeats until the load takes over.
+		if (loadingBar.activeSelf)
+		{
+			filler.fillAmount += Time.deltaTime / 2;
+		}
 		if (filler.fillAmount > 0.8f)
 		{
 

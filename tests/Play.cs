@@ -29,6 +29,16 @@ public abstract class Play
 		}
 	}
 
+	protected static void ToGameplay()
+	{
+		Do("Menu ButtonPress Play", "Menu ButtonPress Play", "wait 2");
+	}
+
+	protected int Count(string text)
+	{
+		return output.ToString().Split(text).Length - 1;
+	}
+
 	protected static bool Shown(string name)
 	{
 		return GameObject.Find(name) != null;
