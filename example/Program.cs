@@ -23,7 +23,8 @@ public static class Program
 	public static void Command(string line)
 	{
 		string[] word = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-		float value;
+		float value = 0;
+		bool number = word.Length > 1 && float.TryParse(word[word.Length - 1], NumberStyles.Float, CultureInfo.InvariantCulture, out value);
 		if (word.Length == 0)
 		{
 			return;
@@ -32,11 +33,11 @@ public static class Program
 		{
 			Show();
 		}
-		else if (word[0] == "wait" && word.Length == 2 && float.TryParse(word[1], NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+		else if (word[0] == "wait" && word.Length == 2 && number)
 		{
 			Host.Run(value);
 		}
-		else if (word[0] == "axis" && word.Length >= 3 && float.TryParse(word[word.Length - 1], NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+		else if (word[0] == "axis" && word.Length >= 3 && number)
 		{
 			Host.axes[string.Join(" ", word, 1, word.Length - 2)] = value;
 		}
@@ -44,26 +45,29 @@ public static class Program
 		{
 			if (Found(word[1]) && Found(word[2]))
 			{
-				GameObject.Find(word[1]).SendMessage("OnTriggerEnter", GameObject.Find(word[2]).GetComponent<Collider>());
+				Collider other = GameObject.Find(word[2]).GetComponent<Collider>();
+				if (other == null)
+				{
+					Console.WriteLine(word[2] + " has no collider");
+					return;
+				}
+				GameObject.Find(word[1]).SendMessage("OnTriggerEnter", other);
 			}
 		}
-		else if (word[0] == "slide" && word.Length == 3 && float.TryParse(word[2], NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+		else if (word[0] == "slide" && word.Length == 3 && number)
 		{
 			if (Found(word[1]))
 			{
 				GameObject.Find(word[1]).GetComponent<Slider>().value = value;
 			}
 		}
-		else if (word.Length == 2 || word.Length == 3)
-		{
-			if (Found(word[0]))
-			{
-				GameObject.Find(word[0]).SendMessage(word[1], word.Length == 3 ? Argument(word[2]) : null);
-			}
-		}
-		else
+		else if (word.Length == 1 || word.Length > 3 || new[] { "show", "wait", "axis", "enter", "slide" }.Contains(word[0]))
 		{
 			Console.WriteLine("unknown command: " + line);
+		}
+		else if (Found(word[0]))
+		{
+			GameObject.Find(word[0]).SendMessage(word[1], word.Length == 3 ? Argument(word[2]) : null);
 		}
 	}
 

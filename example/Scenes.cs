@@ -183,7 +183,9 @@ public static class Scenes
 		GameObject failZone = Make("FailZone");
 		failZone.tag = "LevelFailedCollider";
 		failZone.AddComponent<Collider>();
-		lm.objectiveCamera = lm.MainCamera = Add<Camera>("objectiveCamera").transform;
+		Camera objectiveCamera = Add<Camera>("objectiveCamera");
+		objectiveCamera.rect = new Rect(0.6f, 0.6f, 0.4f, 0.4f);
+		lm.objectiveCamera = lm.MainCamera = objectiveCamera.transform;
 		lm.weaponCamera = Make("weaponCamera");
 		lm.weaponCamera.AddComponent<Camera>();
 		lm.weaponCamera.AddComponent<WeaponBehavior>();

@@ -183,7 +183,7 @@ public class GameSceneController : MonoBehaviour
 			}
 			else if (MainMenu_Controller.objectiveUnlock[0] == 19)
 			{ 
-				if (MainMenu_Controller.objectiveUnlock[1] < 19 && MainMenu_Controller.missionUnlock == 1)
+				if (MainMenu_Controller.objectiveUnlock[1] < 9 && MainMenu_Controller.missionUnlock == 1)
 				{
 					MainMenu_Controller.objectiveUnlock[1]++;
 					PlayerPrefs.SetInt("ObjectiveUnlock[1]", MainMenu_Controller.objectiveUnlock[1]);

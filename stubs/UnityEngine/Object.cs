@@ -383,7 +383,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in GameObject.objects.ToArray()) if (go.transform.parent == null && !go.kept) Object.Destroy(go);
 			int first = GameObject.objects.Count;
-			Application.loadedLevelName = pending;
+			Application.loadedLevelName = scenes.Keys.First(k => k.Equals(pending, StringComparison.OrdinalIgnoreCase));
 			loading = true;
 			scenes[pending]();
 			pending = null;
