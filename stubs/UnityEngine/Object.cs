@@ -168,9 +168,7 @@ namespace UnityEngine
 		public GameObject gameObject;
 		internal bool awoken, started;
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
-		public T[] GetComponentsInChildren<T>() where T : class { return gameObject.GetComponentsInChildren<T>(); }
 
 		internal Component CloneTo(GameObject go)
 		{
@@ -184,14 +182,12 @@ namespace UnityEngine
 
 		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 
-		internal object Call(string method)
+		internal void Call(string method)
 		{
 			string key = GetType().FullName + "." + method;
 			MethodInfo m;
 			if (!methods.TryGetValue(key, out m)) methods[key] = m = GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-			object result = null;
-			if (m != null) Host.Guard(() => result = m.Invoke(this, null));
-			return result;
+			if (m != null) Host.Guard(() => m.Invoke(this, null));
 		}
 	}
 
@@ -265,7 +261,7 @@ namespace UnityEngine
 				done = true;
 				return;
 			}
-			wait = routine.Current is IEnumerator ? owner.StartCoroutine((IEnumerator)routine.Current) : routine.Current;
+			wait = routine.Current;
 			frame = Host.frame;
 			until = Time.current + (wait is WaitForSeconds ? ((WaitForSeconds)wait).seconds : 0);
 		}
@@ -289,7 +285,6 @@ namespace UnityEngine
 			get { return euler; }
 			set { euler = new Vector3(Mathf.Repeat(value.x, 360), Mathf.Repeat(value.y, 360), Mathf.Repeat(value.z, 360)); }
 		}
-		public Vector3 eulerAngles { get { return localEulerAngles; } set { localEulerAngles = value; } }
 		public Quaternion rotation { get { return Quaternion.Euler(euler.x, euler.y, euler.z); } set { localEulerAngles = value.eulerAngles; } }
 		public Quaternion localRotation { get { return rotation; } set { rotation = value; } }
 
@@ -316,7 +311,7 @@ namespace UnityEngine
 			localEulerAngles = new Vector3(-Mathf.Atan2(d.y, Mathf.Sqrt(d.x * d.x + d.z * d.z)) * Mathf.Rad2Deg, Mathf.Atan2(d.x, d.z) * Mathf.Rad2Deg, 0);
 		}
 
-		public new T[] GetComponentsInChildren<T>() where T : class
+		public T[] GetComponentsInChildren<T>() where T : class
 		{
 			return gameObject.components.OfType<T>().Concat(children.SelectMany(c => c.GetComponentsInChildren<T>())).ToArray();
 		}
@@ -352,20 +347,19 @@ namespace UnityEngine
 			if (pending != null) Load();
 			Time.deltaTime = seconds * Time.timeScale;
 			Time.current += Time.deltaTime;
-			foreach (MonoBehaviour b in Live()) if (!b.started)
-				{
-					b.started = true;
-					IEnumerator routine = b.Call("Start") as IEnumerator;
-					if (routine != null) b.StartCoroutine(routine);
-				}
+			foreach (MonoBehaviour b in Live().Where(b => !b.started))
+			{
+				b.started = true;
+				b.Call("Start");
+			}
 			foreach (MonoBehaviour b in Live()) if (b.started) b.Call("Update");
 			foreach (Coroutine c in coroutines.ToArray()) if (!c.done && coroutines.Contains(c) && c.Ready()) c.Step();
 			coroutines.RemoveAll(c => c.done);
-			foreach (KeyValuePair<Object, double> d in later.ToArray()) if (Time.current + 1e-5 >= d.Value)
-				{
-					later.Remove(d);
-					Object.Destroy(d.Key);
-				}
+			foreach (KeyValuePair<Object, double> d in later.Where(d => Time.current + 1e-5 >= d.Value).ToArray())
+			{
+				later.Remove(d);
+				Object.Destroy(d.Key);
+			}
 			foreach (MonoBehaviour b in Live()) if (b.started) b.Call("LateUpdate");
 		}
 

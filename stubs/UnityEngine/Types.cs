@@ -32,7 +32,6 @@ namespace UnityEngine
 	public struct Quaternion
 	{
 		public Vector3 eulerAngles;
-		public static Quaternion identity { get { return new Quaternion(); } }
 		public static Quaternion Euler(float x, float y, float z) { return new Quaternion { eulerAngles = new Vector3(x, y, z) }; }
 	}
 
@@ -72,7 +71,6 @@ namespace UnityEngine
 		public static float timeScale = 1;
 		public static float deltaTime;
 		internal static double current;
-		public static float time { get { return (float)current; } }
 	}
 
 	public static class Input
