@@ -43,42 +43,47 @@ public static class Program
 		}
 		else if (word[0] == "enter" && word.Length == 3)
 		{
-			if (Found(word[1]) && Found(word[2]))
+			GameObject entering = Found(word[1]);
+			GameObject trigger = entering != null ? Found(word[2]) : null;
+			if (trigger != null && trigger.GetComponent<Collider>() == null)
 			{
-				Collider other = GameObject.Find(word[2]).GetComponent<Collider>();
-				if (other == null)
-				{
-					Console.WriteLine(word[2] + " has no collider");
-					return;
-				}
-				GameObject.Find(word[1]).SendMessage("OnTriggerEnter", other);
+				Console.WriteLine(word[2] + " has no collider");
+			}
+			else if (trigger != null)
+			{
+				entering.SendMessage("OnTriggerEnter", trigger.GetComponent<Collider>());
 			}
 		}
 		else if (word[0] == "slide" && word.Length == 3 && number)
 		{
-			if (Found(word[1]))
+			GameObject slider = Found(word[1]);
+			if (slider != null)
 			{
-				GameObject.Find(word[1]).GetComponent<Slider>().value = value;
+				slider.GetComponent<Slider>().value = value;
 			}
 		}
 		else if (word.Length == 1 || word.Length > 3 || new[] { "show", "wait", "axis", "enter", "slide" }.Contains(word[0]))
 		{
 			Console.WriteLine("unknown command: " + line);
 		}
-		else if (Found(word[0]))
+		else
 		{
-			GameObject.Find(word[0]).SendMessage(word[1], word.Length == 3 ? Argument(word[2]) : null);
+			GameObject target = Found(word[0]);
+			if (target != null)
+			{
+				target.SendMessage(word[1], word.Length == 3 ? Argument(word[2]) : null);
+			}
 		}
 	}
 
-	static bool Found(string name)
+	static GameObject Found(string name)
 	{
-		if (GameObject.Find(name) == null)
+		GameObject found = GameObject.Find(name);
+		if (found == null)
 		{
 			Console.WriteLine("no active object named " + name);
-			return false;
 		}
-		return true;
+		return found;
 	}
 
 	static object Argument(string word)

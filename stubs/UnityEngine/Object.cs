@@ -143,7 +143,7 @@ namespace UnityEngine
 		public static GameObject Find(string name) { return objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy); }
 		public static GameObject FindGameObjectWithTag(string tag) { return objects.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
 
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+		public void SendMessage(string methodName, object value = null)
 		{
 			bool found = false;
 			foreach (MonoBehaviour c in components.OfType<MonoBehaviour>().ToArray())
@@ -157,11 +157,9 @@ namespace UnityEngine
 					break;
 				}
 			}
-			if (!found && options == SendMessageOptions.RequireReceiver) Debug.Log("SendMessage " + methodName + " has no receiver!");
+			if (!found) Debug.Log("SendMessage " + methodName + " has no receiver!");
 		}
 	}
-
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 	public class Component : Object
 	{
