@@ -171,9 +171,10 @@ public class GameSceneController : MonoBehaviour
 		totalScore = PlayerPrefs.GetFloat("TotalScore") + Singleton<GameController>.Instance.levelControl.levelScore;
 		PlayerPrefs.SetFloat("TotalScore", totalScore);
 
-		// Progress moves on only when the level just cleared equals one of the stored unlock
-		// markers, so replaying an earlier level does not unlock anything.
-		if (LevelManager.SelectedLevel == PlayerPrefs.GetInt("ObjectiveUnlock[0]") || LevelManager.SelectedLevel == PlayerPrefs.GetInt("ObjectiveUnlock[1]") || LevelManager.SelectedLevel == PlayerPrefs.GetInt("ObjectiveUnlock[2]"))
+		// Progress moves on only when the level just cleared is the stored unlock marker of the
+		// selected mission, and that mission is the newest unlocked, so replaying an earlier level
+		// or mission does not unlock anything.
+		if (LevelManager.selectedMission == MainMenu_Controller.missionUnlock && LevelManager.SelectedLevel == PlayerPrefs.GetInt("ObjectiveUnlock[" + LevelManager.selectedMission + "]"))
 		{
 			if (MainMenu_Controller.objectiveUnlock[0] < 19)
 			{

@@ -73,13 +73,16 @@ public class LevelContol : MonoBehaviour
                 timerText.text = "00 : 00".ToString();
             }
             yield return new WaitForSeconds(1.0f);
+            if (Killcount >= totalKill)
+            {
+                yield break;
+            }
             if (time < 1)
             {
                 LevelTime = time;
             }
         }
-        // The countdown ending always means failure; nothing in it stops early when the level is
-        // completed.
+        // The countdown ends early without failing once the level's last kill is made.
         Singleton<GameController>.Instance.GS_Controller.isLevelFailed = true;
         Debug.Log("Countdown Complete!");
     }//end

@@ -134,6 +134,8 @@ public class GameplayTests : Play
 		PlayerPrefs.SetFloat("TotalGold", 500);
 		Scenes.Start();
 		ToGameplay();
+		// The last kill comes under 3 s before time runs out: the level completes and does not fail.
+		Do("Game ButtonPress ObjectiveDialogue", "wait 57");
 		Kill(3);
 		Assert.False(Game.GS_Controller.isLevelComplete);
 		Kill(4);
@@ -149,6 +151,7 @@ public class GameplayTests : Play
 		Do("wait 1.2");
 		Assert.Equal(0, Time.timeScale);
 		Assert.Contains("AdsManager OnGameComplete", output.ToString());
+		Assert.False(Shown("LevelFailedDia") || output.ToString().Contains("AdsManager OnGameFail"));
 	}
 
 	[Fact]
@@ -160,6 +163,12 @@ public class GameplayTests : Play
 		PlayerPrefs.SetInt("MissionUnlock", 1);
 		PlayerPrefs.SetInt("once", 1);
 		Scenes.Start();
+		// Replaying mission 0's level at mission 1's marker unlocks nothing.
+		Do("Menu ButtonPress Play", "Menu MissionSelectionPress 0", "Menu LeveL 9");
+		ToGameplay();
+		Kill(4);
+		Do("wait 3.3", "Game ButtonPress Home", "wait 0.02");
+		Assert.Equal(1, PlayerPrefs.GetInt("MissionUnlock"));
 		Do("Menu ButtonPress Play", "Menu MissionSelectionPress 1");
 		ToGameplay();
 		Assert.True(Levels.mission[1].Level[9].activeSelf);
