@@ -84,13 +84,10 @@ public class GameSceneController : MonoBehaviour
 
     public Slider fovSlider;
     public Text SliderText;
-    float temp;
     public void ZoomFOVSlider()
     {
         Singleton<GameController>.Instance.weaponBehave.zoomFOV = fovSlider.value;
-        temp = fovSlider.value;
-        temp = Mathf.Round(temp);
-        SliderText.text = "X " + temp + ".00".ToString();
+        SliderText.text = "X " + Mathf.Round(fovSlider.value) + ".00";
     }    
 
 	public void LevelFailed(float sec)

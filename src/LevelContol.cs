@@ -70,7 +70,7 @@ public class LevelContol : MonoBehaviour
             }
             else
             {
-                timerText.text = "00 : 00".ToString();
+                timerText.text = "00 : 00";
             }
             yield return new WaitForSeconds(1.0f);
             if (Killcount >= totalKill)
