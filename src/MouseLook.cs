@@ -22,24 +22,24 @@ public class MouseLook : MonoBehaviour
         if (axes == RotationAxes.MouseXAndY) {
             // Yaw adds to the current angle with no clamp; minimumX and maximumX are not used.
             // Pitch is kept in rotationY and clamped, by default to -60..60 degrees.
-            float y = base.transform.localEulerAngles.y + Input.GetAxis("Mouse X")*sensitivityX;
+            float y = transform.localEulerAngles.y + Input.GetAxis("Mouse X")*sensitivityX;
             rotationY += Input.GetAxis("Mouse Y")*sensitivityY;
             rotationY = Mathf.Clamp(rotationY, minimumY, maximumY);
             // Pitch is negated so moving the mouse up looks up.
-            base.transform.localEulerAngles = new Vector3(-rotationY, y, 0f);
+            transform.localEulerAngles = new Vector3(-rotationY, y, 0f);
         } else if (axes == RotationAxes.MouseX) {
-            base.transform.Rotate(0f, Input.GetAxis("Mouse X")*sensitivityX, 0f);
+            transform.Rotate(0f, Input.GetAxis("Mouse X")*sensitivityX, 0f);
         } else {
             rotationY += Input.GetAxis("Mouse Y")*sensitivityY;
             rotationY = Mathf.Clamp(rotationY, minimumY, maximumY);
-            base.transform.localEulerAngles = new Vector3(-rotationY, base.transform.localEulerAngles.y, 0f);
+            transform.localEulerAngles = new Vector3(-rotationY, transform.localEulerAngles.y, 0f);
         }
     }
 
     private void Start() {
-        if (base.GetComponent<Rigidbody>()) {
+        if (GetComponent<Rigidbody>()) {
             // Stops physics from turning the body so only this script sets its rotation.
-            base.GetComponent<Rigidbody>().freezeRotation = true;
+            GetComponent<Rigidbody>().freezeRotation = true;
         }
     }
 }

@@ -19,7 +19,7 @@ public class RoumerWalk : MonoBehaviour {
 	/// <summary>
 	/// The agent.
 	/// </summary>
-	public UnityEngine.NavMeshAgent Agent;
+	public NavMeshAgent Agent;
 
 	/// <summary>
 	/// The anim.
