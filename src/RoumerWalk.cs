@@ -135,13 +135,13 @@ public class RoumerWalk : MonoBehaviour {
 		var dir = transform.position - PlayerTaregt.position;
 		GameObject ragdolspawn = Instantiate(deadBody, transform.position, transform.rotation) as GameObject;
 
-		Transform[] rigidBodies = ragdolspawn.GetComponentsInChildren<Transform>();
-		foreach (Transform rigidbody in rigidBodies)
+		Transform[] parts = ragdolspawn.GetComponentsInChildren<Transform>();
+		foreach (Transform part in parts)
 		{
 
-			if (rigidbody.gameObject.GetComponent<Rigidbody>())
+			if (part.gameObject.GetComponent<Rigidbody>())
 			{
-				rigidbody.gameObject.GetComponent<Rigidbody>().AddForce(dir.normalized * 10, ForceMode.Impulse);
+				part.gameObject.GetComponent<Rigidbody>().AddForce(dir.normalized * 10, ForceMode.Impulse);
 			}
 		}
 		// Killing any of these characters fails the level.
