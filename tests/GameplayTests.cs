@@ -21,7 +21,7 @@ public class GameplayTests : Play
 	}
 
 	[Fact]
-	public void G1_LevelStartShowsTheChosenLevelAndItsObjective()
+	public void LevelStartShowsTheChosenLevelAndItsObjective()
 	{
 		PlayerPrefs.SetInt("MissionUnlock", 1);
 		PlayerPrefs.SetInt("ObjectiveUnlock[0]", 19);
@@ -48,7 +48,7 @@ public class GameplayTests : Play
 	}
 
 	[Fact]
-	public void G2_ClosingTheObjectiveStartsCountdownFlyInAndHud()
+	public void ClosingTheObjectiveStartsCountdownFlyInAndHud()
 	{
 		Scenes.Start();
 		ToGameplay();
@@ -70,7 +70,7 @@ public class GameplayTests : Play
 	}
 
 	[Fact]
-	public void G3_TimeRunningOutFailsTheLevel()
+	public void TimeRunningOutFailsTheLevel()
 	{
 		Scenes.Start();
 		ToGameplay();
@@ -88,7 +88,7 @@ public class GameplayTests : Play
 	}
 
 	[Fact]
-	public void G4_PauseAndResume()
+	public void PauseAndResume()
 	{
 		Scenes.Start();
 		ToGameplay();
@@ -103,7 +103,7 @@ public class GameplayTests : Play
 	}
 
 	[Fact]
-	public void G5_HomeReplayNextAndNextLevelLoadTheirScenes()
+	public void HomeReplayNextAndNextLevelLoadTheirScenes()
 	{
 		Scenes.Start();
 		ToGameplay();
@@ -129,7 +129,7 @@ public class GameplayTests : Play
 	}
 
 	[Fact]
-	public void G6_LastKillCompletesLevelAddsGoldAndUnlocksNextObjective()
+	public void LastKillCompletesLevelAddsGoldAndUnlocksNextObjective()
 	{
 		PlayerPrefs.SetFloat("TotalGold", 500);
 		Scenes.Start();
@@ -155,7 +155,7 @@ public class GameplayTests : Play
 	}
 
 	[Fact]
-	public void G6_LastObjectiveOfMission1UnlocksMission2()
+	public void LastObjectiveOfMission1UnlocksMission2()
 	{
 		// The prefs that playing mission 0 through leaves, with mission 1 played up to its last objective.
 		PlayerPrefs.SetInt("ObjectiveUnlock[0]", 19);
@@ -181,7 +181,7 @@ public class GameplayTests : Play
 	}
 
 	[Fact]
-	public void G7_ShootingAnInnocentFailsTheLevel()
+	public void ShootingAnInnocentFailsTheLevel()
 	{
 		Scenes.Start();
 		ToGameplay();
@@ -202,7 +202,7 @@ public class GameplayTests : Play
 	}
 
 	[Fact]
-	public void G8_OnlyTheFailColliderFailsTheLevel()
+	public void OnlyTheFailColliderFailsTheLevel()
 	{
 		Scenes.Start();
 		ToGameplay();
@@ -213,7 +213,7 @@ public class GameplayTests : Play
 	}
 
 	[Fact]
-	public void G9_FireAlertMakesEnemiesFireOrRunAndHostagesRun()
+	public void FireAlertMakesEnemiesFireOrRunAndHostagesRun()
 	{
 		Scenes.Start();
 		ToGameplay();
@@ -236,7 +236,7 @@ public class GameplayTests : Play
 	}
 
 	[Fact]
-	public void G10_EachWaveOpensAtItsKillCount()
+	public void EachWaveOpensAtItsKillCount()
 	{
 		Scenes.Start();
 		ToGameplay();
@@ -256,7 +256,7 @@ public class GameplayTests : Play
 	}
 
 	[Fact]
-	public void G11_CiviliansStartByTheirType()
+	public void CiviliansStartByTheirType()
 	{
 		Scenes.Start();
 		ToGameplay();
@@ -275,7 +275,7 @@ public class GameplayTests : Play
 	}
 
 	[Fact]
-	public void G12_ZoomSliderSetsTheWeaponZoom()
+	public void ZoomSliderSetsTheWeaponZoom()
 	{
 		Scenes.Start();
 		ToGameplay();
@@ -287,7 +287,7 @@ public class GameplayTests : Play
 	}
 
 	[Fact]
-	public void G13_MouseLookTurnsByAxesWithPitchClamped()
+	public void MouseLookTurnsByAxesWithPitchClamped()
 	{
 		Scenes.Start();
 		ToGameplay();
@@ -304,7 +304,7 @@ public class GameplayTests : Play
 	}
 
 	[Fact]
-	public void G14_RotationTurnsEachFrame()
+	public void RotationTurnsEachFrame()
 	{
 		Scenes.Start();
 		ToGameplay();

@@ -5,7 +5,7 @@ using Xunit;
 public class MenuTests : Play
 {
 	[Fact]
-	public void M1_MenuStartShowsSavedGoldScoreProgressAndGuns()
+	public void MenuStartShowsSavedGoldScoreProgressAndGuns()
 	{
 		PlayerPrefs.SetFloat("TotalGold", 1200);
 		PlayerPrefs.SetFloat("TotalScore", 5000);
@@ -52,7 +52,7 @@ public class MenuJobTests : Play
 	}
 
 	[Fact]
-	public void M2_ButtonsShowPanelsWithTheirMusic()
+	public void ButtonsShowPanelsWithTheirMusic()
 	{
 		Scenes.Start();
 		Do("Menu ButtonPress Store");
@@ -84,7 +84,7 @@ public class MenuJobTests : Play
 	}
 
 	[Fact]
-	public void M3_ExitDialogNoAndYes()
+	public void ExitDialogNoAndYes()
 	{
 		Scenes.Start();
 		Do("Menu ButtonPress Store", "Menu BackPress");
@@ -98,7 +98,7 @@ public class MenuJobTests : Play
 	}
 
 	[Fact]
-	public void M4_RateUsOpensTheStorePage()
+	public void RateUsOpensTheStorePage()
 	{
 		Scenes.Start();
 		Do("Menu ButtonPress RateUs");
@@ -106,7 +106,7 @@ public class MenuJobTests : Play
 	}
 
 	[Fact]
-	public void M5_MusicAndSoundSwitches()
+	public void MusicAndSoundSwitches()
 	{
 		Scenes.Start();
 		Do("Menu MusicOff");
@@ -127,7 +127,7 @@ public class MenuJobTests : Play
 	}
 
 	[Fact]
-	public void M6_BuyGunWithGoldOrSeeThePopup()
+	public void BuyGunWithGoldOrSeeThePopup()
 	{
 		PlayerPrefs.SetFloat("TotalGold", 1000);
 		Scenes.Start();
@@ -151,7 +151,7 @@ public class MenuJobTests : Play
 	}
 
 	[Fact]
-	public void M7_GunPreviewAndChoiceReachGameplay()
+	public void GunPreviewAndChoiceReachGameplay()
 	{
 		PlayerPrefs.SetString("Gun_3_Purchased", "Gun_3_Purchased");
 		Scenes.Start();
@@ -163,7 +163,7 @@ public class MenuJobTests : Play
 	}
 
 	[Fact]
-	public void M8_GoldPackChoice()
+	public void GoldPackChoice()
 	{
 		Scenes.Start();
 		Do("Menu ButtonPress Store", "Menu ButtonPress Gold", "Menu GoldSelectionPress 2");
@@ -171,7 +171,7 @@ public class MenuJobTests : Play
 	}
 
 	[Fact]
-	public void M9_MissionAndLevelChoice()
+	public void MissionAndLevelChoice()
 	{
 		PlayerPrefs.SetInt("MissionUnlock", 1);
 		PlayerPrefs.SetInt("ObjectiveUnlock[0]", 19);
@@ -190,7 +190,7 @@ public class MenuJobTests : Play
 	}
 
 	[Fact]
-	public void M10_RewardedVideoGivesGoldOncePerVideo()
+	public void RewardedVideoGivesGoldOncePerVideo()
 	{
 		PlayerPrefs.SetFloat("TotalGold", 100);
 		Scenes.Start();
@@ -202,7 +202,7 @@ public class MenuJobTests : Play
 	}
 
 	[Fact]
-	public void M11_LoadingBarFillsThenGameplayLoads()
+	public void LoadingBarFillsThenGameplayLoads()
 	{
 		Scenes.Start();
 		Do("Menu ButtonPress Play", "Menu ButtonPress Play", "wait 1");
@@ -213,7 +213,7 @@ public class MenuJobTests : Play
 	}
 
 	[Fact]
-	public void M12_NextLevelOpensTheStore()
+	public void NextLevelOpensTheStore()
 	{
 		Scenes.Start();
 		ToGameplay();

@@ -15,7 +15,7 @@ public class SharedTests
 	}
 
 	[Fact]
-	public void S1_SingletonMadeOnKeptManagerAndActionRunsAfterCoroutine()
+	public void SingletonMadeOnKeptManagerAndActionRunsAfterCoroutine()
 	{
 		Host.Reset();
 		Holder holder = Singleton<Holder>.Instance;
